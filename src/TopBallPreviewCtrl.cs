@@ -140,7 +140,7 @@ public class TopBallPreviewCtrl : MonoBehaviour {
 		int randomId = Random.Range(0,8);
 		PlayerPrefs.SetInt(GetPrefKey(day02PreviewBall),indexToBallId[randomId]);
 		List<int> restball = new List<int> (){ 0, 1, 2, 3, 4,  5, 6, 7};
-		restball.Remove (randomId);
+		restball.Remove (indexToBallId[randomId]);
 		for (int i = 2; i <= 6; i++) {
 			PlayerPrefs.SetInt (GetPrefKey(GetBallKeyByDay(i)), restball [(i-2)]);
 
@@ -157,7 +157,7 @@ public class TopBallPreviewCtrl : MonoBehaviour {
 		if(!PlayerPrefs.HasKey(GetPrefKey(HasGenRandomPreviewBallPrefKey))){
 			GenRandomBallToPreview();
 			PlayerPrefs.SetInt(GetPrefKey(HasGenRandomPreviewBallPrefKey),1);
-			previewBallId = indexToBallId[PlayerPrefs.GetInt(GetPrefKey(keyData))];
+			previewBallId = PlayerPrefs.GetInt(GetPrefKey(keyData));
 		}else
 		if(PlayerPrefs.GetInt(GetPrefKey(curPreviewBallPrefKey)) != -1){
 			previewBallId = PlayerPrefs.GetInt(GetPrefKey(curPreviewBallPrefKey));

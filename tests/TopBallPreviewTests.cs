@@ -1,3 +1,4 @@
+using System.Linq;
 using Soomla.Store;
 using UnityEngine;
 using Xunit;
@@ -31,9 +32,15 @@ public class TopBallPreviewTests {
 
 	[Fact]
 	public void DailyScheduleOffersTodaysBall(){
-		PlayerPrefs.SetInt("LoginRewardTime",3);
-		TopBallPreviewCtrl.GetBallToPreview();
-		Assert.Equal(TopBallPreviewCtrl.GetPreviewBallByDay(3),TopBallPreviewCtrl.GetBallToPreview());
+		for (int run = 0; run < 50; run++) {
+			PlayerPrefs.DeleteAll();
+			int day = run % 6 + 1;
+			PlayerPrefs.SetInt("LoginRewardTime",day);
+			int firstCall = TopBallPreviewCtrl.GetBallToPreview();
+			Assert.Equal(firstCall,TopBallPreviewCtrl.GetBallToPreview());
+			Assert.Equal(firstCall,TopBallPreviewCtrl.GetPreviewBallByDay(day));
+			Assert.Equal(6,Enumerable.Range(1,6).Select(TopBallPreviewCtrl.GetPreviewBallByDay).Distinct().Count());
+		}
 		Assert.False(TopBallPreviewCtrl.GetCouldGetPreviewBallByLoginDay(0));
 		Assert.True(TopBallPreviewCtrl.GetCouldGetPreviewBallByLoginDay(3));
 	}
