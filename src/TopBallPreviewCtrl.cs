@@ -151,8 +151,7 @@ public class TopBallPreviewCtrl : MonoBehaviour {
 
 	public static int GetBallToPreview(){
 		int loginTimes = PlayerPrefs.GetInt(GetPrefKey("LoginRewardTime"),0);
-		string keyData = string.Empty;
-		keyData = GetBallKeyByDay(loginTimes);
+		string keyData = GetBallKeyByDay(loginTimes);
 
 		if(!PlayerPrefs.HasKey(GetPrefKey(HasGenRandomPreviewBallPrefKey))){
 			GenRandomBallToPreview();
