@@ -67,9 +67,7 @@ public class TopBallPreviewCtrl : MonoBehaviour {
 					}
 					else{
 						Debug.Log("fu gai GetBallToPreview()======"+TopBallPreviewCtrl.GetBallToPreview());
-						BallData tempBallData = Game.instance.playerData.ball[ GetBallToPreview()];
-						string ballItemid = ShopScript.ballItemIds [TopBallPreviewCtrl.GetBallToPreview()];
-						tempBallData.exp = StoreInventory.GetGoodUpgradeLevel(ballItemid);
+						Game.instance.playerData.ball[GetBallToPreview()].exp = StoreInventory.GetGoodUpgradeLevel(ShopScript.ballItemIds[GetBallToPreview()]);
 					}
 
 
@@ -118,9 +116,7 @@ public class TopBallPreviewCtrl : MonoBehaviour {
 				}
 				else{
 					Debug.Log("GetBallToPreview()======"+TopBallPreviewCtrl.GetBallToPreview());
-					BallData tempBallData = Game.instance.playerData.ball[ GetBallToPreview()];
-					string ballItemid = ShopScript.ballItemIds [TopBallPreviewCtrl.GetBallToPreview()];
-					tempBallData.exp = StoreInventory.GetGoodUpgradeLevel(ballItemid);
+					Game.instance.playerData.ball[GetBallToPreview()].exp = StoreInventory.GetGoodUpgradeLevel(ShopScript.ballItemIds[GetBallToPreview()]);
 				}
 				PlayerPrefs.SetInt(GetPrefKey(curPreviewBallPrefKey),-1);
 
